@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Lays out a row of wall members centred on this transform along local x.
+/// </summary>
+public class WallController : MonoBehaviour {
+	
+	public WallMember memberPrefab;
+	private WallMember[] members;
+	
+	private float padding = 0.4f;
+	private int currentMemberNum = 0;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	/// <summary>
+	/// Rebuilds the wall from scratch; num of zero leaves an empty wall and destroys any previous
+	/// members.
+	/// </summary>
+	public void ChangeMemberNum(int num){
+		if(members!=null){
+			for(int i = 0; i < currentMemberNum; i++){
+				GameObject.Destroy(members[i].gameObject);
+			}
+		}
+		
+		this.members = new WallMember[num];
+		this.currentMemberNum = num;
+		
+		float length = memberPrefab.collider.bounds.extents.z;
+		// Starts at minus half the total span so the row is centred, e.g. 3 members with extents
+		// 0.5 and padding 0.4 start at x = -0.9.
+		Vector3 stay = new Vector3(-(this.currentMemberNum - 1) * (length + this.padding) / 2, 0.0f, 0.0f);
+		
+		for(int i = 0; i < num; i++){
+			var m = Instantiate(memberPrefab) as WallMember;
+			m.transform.parent = this.transform;
+				
+			m.name = "WallMember " + i;
+			m.transform.localPosition = stay;
+				
+			members[i] = m;
+			stay.x += length + this.padding;
+		}
+	}
+}
