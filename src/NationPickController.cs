@@ -189,7 +189,7 @@ public class NationPickController : MonoBehaviour {
             else
             {
                 // Any mode other than FreeFree yields a penalty match.
-                Global.StartNewMatch(playerNation, selectedNation, (Global.gameState == Global.GameState.FreeFree ? MatchInfo.MatchType.Free : MatchInfo.MatchType.Penalty), 0);
+                Global.StartNewMatch(playerNation, selectedNation, (Global.gameState == Global.GameState.FreeFree ? MatchInfo.MatchType.FreeKick : MatchInfo.MatchType.Penalty), 0);
                 fader.FadeOutAndLoad("GameScene");
             }
         }
