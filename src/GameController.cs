@@ -505,6 +505,8 @@ public class GameController : MonoBehaviour {
 	}
 	
 	private void MakeReplayAvailable() {
+	    isReplayAvailable = true;
+	    menuButtons[2].EnableWithText("Replay");
 	}
 	
 	private void KickAction() {
@@ -522,6 +524,14 @@ public class GameController : MonoBehaviour {
 	}
 	
 	private void ReplayAction() {
+	    if (inputReady && isReplayAvailable) {
+	        clickSound.Play();
+	        if (state == BallState.Replay) {
+	            StopReplay();
+	        } else {
+	            ReplayLast();
+	        }
+	    }
 	}
 	
 	private void ToggleExitOverlay() {
