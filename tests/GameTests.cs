@@ -1,0 +1,125 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Type = MatchInfo.MatchType;
+
+public class GameTests {
+	public GameTests() {
+		Session.Fresh();
+	}
+
+	static GameController Load(Type type) {
+		Global.StartNewMatch(Global.nations[0], Global.nations[9], type, 1);
+		Session.Run("GameScene", "wait 1.5");
+		return Session.Find<GameController>();
+	}
+
+	/// <summary>
+	/// Arms the meter, fires when its needle is in the accurate zone and plays until the shot ends.
+	/// </summary>
+	static void Shoot(GameController gc) {
+		int before = Global.matchInfo.TotalBalls();
+		Session.Continue("click KickAction", "wait 0.2");
+		while (Mathf.Abs(gc.shotSuccess.arrowAngle) > 2)
+			Engine.Frame();
+		Session.Continue("click KickAction");
+		for (int i = 0; i < 600 && Global.matchInfo.TotalBalls() == before; i++)
+			Engine.Frame();
+	}
+
+	static Vector3[] Line() {
+		return Session.Named("Shot settings line").GetComponent<MeshFilter>().mesh.vertices;
+	}
+
+	[Fact]
+	public void AMatchOpensWithTheNationsAndThePenaltySpotOrAFreeKickSpotWithAWall() {
+		GameController gc = Load(Type.Penalty);
+		string shown = Session.Continue("show");
+		Assert.Contains("ballNumTextMesh: BALL 1", shown);
+		Assert.Contains("KickAction: Ready", shown);
+		Assert.Equal(gc.penaltyBallPoint.position.z, gc.ball.transform.position.z);
+		Assert.Equal("pl", gc.flagMaterial[0].mainTexture.name);
+		Assert.Equal("grecja", gc.keeperModelUniform.mainTexture.name);
+		Assert.Empty(gc.wall.GetComponentsInChildren<WallMember>());
+		float angle = gc.wind.angle;
+		Session.Continue("wait 3");
+		Assert.NotEqual(angle, gc.wind.angle);
+
+		gc = Load(Type.FreeKick);
+		Vector3 ball = gc.ball.transform.position;
+		Assert.InRange(ball.x, -8f, 8f);
+		Assert.InRange(ball.z, -26f, -18f);
+		Assert.Equal(5, gc.wall.GetComponentsInChildren<WallMember>().Length);
+	}
+
+	[Fact]
+	public void DraggingTheHandlesTurnsTheShotSetsCurlAndPowerAndTurnsTheView() {
+		GameController gc = Load(Type.Penalty);
+		Session.Continue("drag dirIndicator 30 -20");
+		Vector3 turn = gc.shotSett.transform.rotation.eulerAngles;
+		Assert.Equal(15, turn.y, 1);
+		Assert.Equal(360 - 10, turn.x, 1);
+		Session.Continue("drag angleIndicator 40 10");
+		Assert.True(gc.shotSett.angleIndicator.angle > 0);
+		Assert.Equal(1.2f, gc.shotSett.angleIndicator.power, 2);
+		Session.Continue("drag camController 20 0");
+		Assert.Equal(20, gc.camController.anchor.rotation.eulerAngles.y, 1);
+	}
+
+	[Fact]
+	public void TheAimingLineFollowsTheCurlAndPowerHandleUntilTheNextBall() {
+		GameController gc = Load(Type.Penalty);
+		Session.Continue("drag angleIndicator 40 10");
+		Transform handle = gc.shotSett.angleIndicator.transform;
+		Vector3[] line = Line();
+		Assert.Equal(handle.localPosition.x, (line[14].x + line[15].x) / 2, 3);
+		Assert.Equal(1.2f, handle.localPosition.z, 2);
+		Color end = Session.Named("Shot settings line").GetComponent<MeshFilter>().mesh.colors.Last();
+		Assert.Equal(Color.Lerp(Color.yellow, Color.red, 1.2f / 1.5f).g, end.g, 3);
+
+		Shoot(gc);
+		Session.Continue("click ResetAction");
+		line = Line();
+		Assert.Equal(0, (line[14].x + line[15].x) / 2, 3);
+		Assert.Equal(1, handle.localPosition.z, 3);
+	}
+
+	[Fact]
+	public void ReadyStartsTheMeterAndCancelStopsIt() {
+		GameController gc = Load(Type.Penalty);
+		string shown = Session.Continue("click KickAction", "wait 0.3", "show");
+		Assert.Contains("KickAction: FIRE!", shown);
+		Assert.Contains("ResetAction: Cancel", shown);
+		float error = gc.shotSuccess.GetError();
+		Session.Continue("wait 0.3");
+		Assert.NotEqual(error, gc.shotSuccess.GetError());
+		shown = Session.Continue("click ResetAction", "wait 0.3", "show");
+		float angle = gc.shotSuccess.arrowAngle;
+		Assert.Contains("KickAction: Ready", Session.Continue("wait 0.5", "show"));
+		Assert.Equal(angle, gc.shotSuccess.arrowAngle);
+		Assert.False(gc.shotSuccess.isOn);
+	}
+
+	[Theory]
+	[InlineData(Type.Penalty, 30, 0, "stats0: 1")]
+	[InlineData(Type.Penalty, 0, 0, "stats1: 1")]
+	[InlineData(Type.Penalty, 50, 0, "stats2: 1")]
+	[InlineData(Type.FreeKick, 0, 0, "stats2: 1")]
+	public void AShotEndsAsAGoalASaveOrAMissFromTheAimAndThePhysics(Type type, int dx, int dy, string stat) {
+		GameController gc = Load(type);
+		Vector3 spot = gc.ball.transform.position;
+		Session.Continue("drag dirIndicator " + dx + " " + dy);
+		Shoot(gc);
+		Assert.Contains(stat, Session.Continue("show"));
+		MonoBehaviour splash = stat == "stats0: 1" ? gc.goalSplash : (stat == "stats1: 1" ? (MonoBehaviour)gc.defSplash : gc.missSplash);
+		Assert.Equal(2, splash.transform.localPosition.z);
+		if (dx == 30)
+			Assert.InRange(gc.keeper.transform.position.x, 1.5f, 2.4f);
+		if (type == Type.FreeKick)
+			Assert.True(gc.ball.transform.position.z < spot.z);
+
+		Assert.Contains("ReplayAction: Replay", Session.Continue("wait 3", "click ResetAction", "show"));
+		Assert.Equal(spot, gc.ball.transform.position);
+		Assert.Equal(0, gc.keeper.transform.position.x);
+	}
+}
