@@ -14,6 +14,8 @@ public static class Program {
 		string line;
 		while ((line = Console.ReadLine()) != null && Run(line)) {
 		}
+		// Unity writes the saved data when the application quits.
+		PlayerPrefs.Save();
 	}
 
 	/// <summary>
