@@ -49,9 +49,8 @@ public static class Program {
 			break;
 		case "show":
 			output.WriteLine("scene " + Application.loadedLevelName);
-			Camera cam = Camera.main;
 			foreach (TextMesh tm in GameObject.FindSceneObjectsOfType(typeof(TextMesh)))
-				if (tm.renderer.enabled && (!cam || cam.transform.InverseTransformPoint(tm.transform.position).z >= 0))
+				if (tm.renderer.enabled)
 					output.WriteLine(tm.name + ": " + tm.text.Replace("\n", "\\n"));
 			break;
 		case "quit":

@@ -50,7 +50,6 @@ public static partial class Scenes {
 			cs.panes[i].num = i;
 			Text("TextMesh", cs.panes[i].transform, 0, 0, -0.1f, offers[i]);
 		}
-		// Parented to the camera: a negative local z puts it behind the camera, out of sight.
 		cs.overlay = Box("overlay", cam.transform, 0, 0, -1, 0);
 		cs.overlayTM = Text("overlayTM", cs.overlay.transform, 0, 0, 0, "");
 		Box("GoBackFromCashShop", null, 0, -3, 0, 1).AddComponent<GoBackFromCashShop>();

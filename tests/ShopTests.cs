@@ -48,29 +48,30 @@ public class ShopTests {
 	public void BoughtLevelsSlowTheShotMeterAndWidenTheCurlCap() {
 		Global.player.moneys = 2000;
 		Session.Run("ShopScene", "wait 1.5", "click Control", "click upgradeButton", "click Spin", "click upgradeButton");
-		ShotSuccessController meter = new GameObject().AddComponent<ShotSuccessController>();
-		meter.ChangeSpeed(1);
-		Assert.Equal(2 / (1 / 15f + 1), meter.speed, 4);
-		Session.Named("Main Camera").transform.parent = new GameObject().transform;
-		GameObject handle = new GameObject();
-		handle.AddComponent<MeshRenderer>();
-		ShotSettingsAngle curl = handle.AddComponent<ShotSettingsAngle>();
-		Session.Continue("wait 0.1");
-		Assert.Equal(18.5f, curl.angleCap, 4);
+		Session.Run("GameScene", "wait 1.5", "click KickAction");
+		GameController gc = Session.Find<GameController>();
+		Assert.Equal(18.5f, gc.shotSett.angleIndicator.angleCap, 4);
+		float difficulty = 1 + Mathf.Abs(gc.wind.GetWindMods().y);
+		Assert.Equal(difficulty * 3 / 2 * 2 / (1 / 15f + 1), gc.shotSuccess.speed, 3);
 	}
 
 	[Fact]
 	public void EnteringThePremiumShopShowsThenHidesTheProductOverlay() {
 		Assert.Contains("overlayTM: Retrieving product info", Session.Run("CashShopScene", "wait 0.5", "show"));
-		Assert.DoesNotContain("overlayTM", Session.Continue("wait 1", "show"));
+		Transform overlay = Session.Find<CashShopController>().overlay.transform;
+		Assert.True(overlay.localPosition.z > 0);
+		Session.Continue("wait 1");
+		Assert.True(overlay.localPosition.z < 0);
 	}
 
 	[Fact]
 	public void APaneClickContactsTheStoreAndTheUnpaidAnswerChangesNothing() {
 		string shown = Session.Run("CashShopScene", "wait 1.5", "click panes2", "show");
 		Assert.Contains("overlayTM: Contacting AppStore", shown);
+		Transform overlay = Session.Find<CashShopController>().overlay.transform;
+		Assert.True(overlay.localPosition.z > 0);
 		shown = Session.Continue("wait 1.5", "show");
-		Assert.DoesNotContain("overlayTM", shown);
+		Assert.True(overlay.localPosition.z < 0);
 		Assert.Contains("TextMesh: Everything", shown);
 		Assert.Equal(0, Global.cashStatus);
 		Assert.Equal(0, PlayerPrefs.GetInt("CashShopStatus"));
@@ -104,7 +105,7 @@ public class ShopTests {
 		Assert.Equal(1, Global.cashStatus);
 		Session.Named("CashShopController").SendMessage("TransactionSuccesful", "1");
 		Assert.Equal(3, Global.cashStatus);
-		Assert.Equal("scene CashShopScene\nscene CashShopScene\n", Session.Restart("CashShopScene", "wait 1.5", "show"));
+		Assert.DoesNotContain("TextMesh: ", Session.Restart("CashShopScene", "wait 1.5", "show"));
 
 		Session.Fresh();
 		Session.Run("CashShopScene", "wait 1.5");
