@@ -360,10 +360,10 @@ public class GameController : MonoBehaviour {
 		    
 		    camController.Reset(true);
 		    
+    		ball.BallReset();
+    
     		// Replay runs at half speed; StopReplay and ResetShot restore 1.
     		Time.timeScale = replaySpeed;
-    
-    		ball.BallReset();
     
     		state = BallState.Replay;
     		
