@@ -3,7 +3,7 @@
 using UnityEngine;
 
 public static partial class Scenes {
-	const int simLayer = 8, keeperLayer = 9, ballLayer = 10;
+	const int uiLayer = 5, simLayer = 8, keeperLayer = 9, ballLayer = 10;
 
 	static GameObject Area(string name, Transform parent, Vector3 position, Vector3 size, bool trigger) {
 		GameObject go = Box(name, parent, position.x, position.y, position.z, 0);
@@ -11,6 +11,12 @@ public static partial class Scenes {
 		c.size = size;
 		c.isTrigger = trigger;
 		return go;
+	}
+
+	static void Layer(Transform t, int layer) {
+		t.gameObject.layer = layer;
+		foreach (Transform child in t)
+			Layer(child, layer);
 	}
 
 	static Animation Clips(GameObject go, params object[] clips) {
@@ -24,6 +30,8 @@ public static partial class Scenes {
 	static void GameScene() {
 		Physics.IgnoreLayerCollision(simLayer, ballLayer);
 		Physics.IgnoreLayerCollision(simLayer, keeperLayer);
+		Physics.IgnoreLayerCollision(simLayer, uiLayer);
+		Physics.IgnoreLayerCollision(ballLayer, uiLayer);
 		GameObject game = new GameObject("GameController");
 		game.AddComponent<SceneFade>();
 		GameController gc = game.AddComponent<GameController>();
@@ -185,6 +193,8 @@ public static partial class Scenes {
 		gc.tieTextController = Obj("tieTextController", cam, 0, 0, -1).AddComponent<TieTextController>();
 		gc.tieTextController.main = Text("main", gc.tieTextController.transform, 0, 0.2f, 0, "TIE!");
 		gc.tieTextController.detail = Text("detail", gc.tieTextController.transform, 0, 0, 0, "");
+		Layer(gc.camController.transform, uiLayer);
+		Layer(gc.camController.anchor, uiLayer);
 	}
 
 	static void TestScene() {
