@@ -272,6 +272,8 @@ public static class Application {
 
 	public static AsyncOperation LoadLevelAsync(string name) {
 		LoadLevel(name);
+		if (Engine.SceneIndex(name) < 0)
+			return null;
 		Engine.pendingOperation = new AsyncOperation();
 		return Engine.pendingOperation;
 	}

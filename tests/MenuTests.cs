@@ -81,5 +81,7 @@ public class MenuTests {
 		string o = Session.Run("MainMenu", "send LoadLevel MainMenu", "wait 0.1");
 		Assert.Equal("scene MainMenu\n", o);
 		Assert.Contains("scene HelpScene", Session.Continue("send LoadLevel HelpScene", "wait 0.1"));
+		o = Session.Run("MainMenu", "send LoadLevel NoSuchScene", "wait 0.1", "send LoadLevel HelpScene", "wait 0.1");
+		Assert.Contains("scene HelpScene", o);
 	}
 }
