@@ -126,8 +126,6 @@ public sealed class GameObject : Object {
 		t = (Transform)AddComponent(typeof(Transform));
 	}
 
-	public GameObject() : this("New Game Object") { }
-
 	public Transform transform { get { return t; } }
 	public Renderer renderer { get { return GetComponent<Renderer>(); } }
 	public Collider collider { get { return GetComponent<Collider>(); } }

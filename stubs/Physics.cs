@@ -40,7 +40,6 @@ public class Rigidbody : Component {
 	public Vector3 velocity;
 	public Vector3 angularVelocity;
 	public bool isKinematic;
-	public float mass = 1;
 	internal bool sleeping;
 	Vector3 force, torque;
 	internal List<Collider> touching = new List<Collider>();
@@ -74,8 +73,8 @@ public class Rigidbody : Component {
 	}
 
 	internal void Step(float dt) {
-		velocity += (Physics.gravity + force / mass) * dt;
-		angularVelocity += torque / mass * dt;
+		velocity += (Physics.gravity + force) * dt;
+		angularVelocity += torque * dt;
 		force = torque = Vector3.zero;
 		Vector3 move = velocity * dt;
 		int steps = Math.Max(1, (int)Math.Ceiling(move.magnitude / 0.1f));
