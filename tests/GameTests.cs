@@ -94,8 +94,10 @@ public class GameTests {
 		Session.Continue("wait 0.3");
 		Assert.NotEqual(error, gc.shotSuccess.GetError());
 		shown = Session.Continue("click ResetAction", "wait 0.3", "show");
+		Assert.Contains("KickAction: Ready", shown);
+		Assert.DoesNotContain("ResetAction", shown);
 		float angle = gc.shotSuccess.arrowAngle;
-		Assert.Contains("KickAction: Ready", Session.Continue("wait 0.5", "show"));
+		Session.Continue("wait 0.5");
 		Assert.Equal(angle, gc.shotSuccess.arrowAngle);
 		Assert.False(gc.shotSuccess.isOn);
 	}

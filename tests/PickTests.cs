@@ -49,6 +49,7 @@ public class PickTests {
 		string shown = Session.Run("MainMenu", Then(champ, "click NewChampAction", "wait 2", "click nodes5", "click ContinueAction", "wait 1.5", "show"));
 		ChampionshipInfo c = Global.championship;
 		Assert.Same(Global.nations[5], c.groupMembers[0]);
+		Assert.Equal(4, c.groupMembers.Distinct().Count());
 		Assert.Contains("groupTextMesh: Group " + c.groupName, shown);
 		for (int i = 0; i < 4; i++) {
 			Assert.Contains("groupSplashes" + i + ": " + Name(c.groupMembers[i]), shown);
@@ -74,6 +75,7 @@ public class PickTests {
 		for (int phase = 0; phase < 4; phase++) {
 			for (int i = 0; i < 3; i++)
 				c.AdvancePhase(2, 1);
+			c.Save();
 			Assert.Contains("ladderPhaseTextMesh: " + titles[phase], Session.Run("ChampionshipScene", "wait 1", "show"));
 			csc = Session.Find<ChampScreenController>();
 			ChampNode node = phase == 3 ? csc.cNode : new[] { csc.qNodes, csc.sNodes, csc.fNodes }[phase][c.playerLadderPos];

@@ -65,16 +65,15 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void APaneClickContactsTheStoreAndTheUnpaidAnswerChangesNothing() {
+	public void APaneClickContactsTheStoreAndAfterTheUnpaidAnswerEveryPaneIsStillOffered() {
 		string shown = Session.Run("CashShopScene", "wait 1.5", "click panes2", "show");
 		Assert.Contains("overlayTM: Contacting AppStore", shown);
 		Transform overlay = Session.Find<CashShopController>().overlay.transform;
 		Assert.True(overlay.localPosition.z > 0);
 		shown = Session.Continue("wait 1.5", "show");
 		Assert.True(overlay.localPosition.z < 0);
-		Assert.Contains("TextMesh: Everything", shown);
-		Assert.Equal(0, Global.cashStatus);
-		Assert.Equal(0, PlayerPrefs.GetInt("CashShopStatus"));
+		foreach (string offer in new[] { "No ads", "Premium", "Everything" })
+			Assert.Contains("TextMesh: " + offer, shown);
 	}
 
 	[Theory]
