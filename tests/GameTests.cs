@@ -103,12 +103,14 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData(Type.Penalty, 30, 0, "stats0: 1")]
-	[InlineData(Type.Penalty, 0, 0, "stats1: 1")]
-	[InlineData(Type.Penalty, 50, 0, "stats2: 1")]
-	[InlineData(Type.FreeKick, 0, 0, "stats2: 1")]
-	public void AShotEndsAsAGoalASaveOrAMissFromTheAimAndThePhysics(Type type, int dx, int dy, string stat) {
+	[InlineData(Type.Penalty, 30, 0, "stats0: 1", false)]
+	[InlineData(Type.Penalty, 0, 0, "stats1: 1", false)]
+	[InlineData(Type.Penalty, 50, 0, "stats2: 1", false)]
+	[InlineData(Type.Penalty, 50, 0, "stats1: 1", true)]
+	[InlineData(Type.FreeKick, 0, 0, "stats2: 1", false)]
+	public void AShotEndsAsAGoalASaveOrAMissFromTheAimAndThePhysics(Type type, int dx, int dy, string stat, bool keeperTouched) {
 		GameController gc = Load(type);
+		gc.keeper.gotHitByBall = keeperTouched;
 		Vector3 spot = gc.ball.transform.position;
 		if (type == Type.FreeKick)
 			dx = (int)System.Math.Round(2 * Mathf.Rad2Deg * System.Math.Atan2(-spot.x, -spot.z));

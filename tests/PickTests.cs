@@ -123,7 +123,7 @@ public class PickTests {
 	}
 
 	[Fact]
-	public void DebugToolsAdvanceSaveOrDropTheRunningChampionship() {
+	public void DebugToolsAdvanceSaveOrDropTheChampionshipAndSwitchOffRenderersAndColliders() {
 		Session.Run("ChampionshipScene", "wait 1", "click AdvancePhase");
 		Assert.Equal(2, Global.championship.currentRound);
 		Assert.Contains("scene MainMenu", Session.Continue("gui Save and quit"));
@@ -131,6 +131,10 @@ public class PickTests {
 		Assert.Contains("scene ChampionshipScene", Session.Continue(Then(champ, "click LoadChampAction", "wait 1.5")));
 		Assert.Contains("scene MainMenu", Session.Continue("gui Quit without saving"));
 		Assert.False(Global.CanLoadChampionship());
+
+		Assert.Equal("scene GameScene\nscene GameScene\n", Session.Run("GameScene", "wait 1.5", "gui RENOFF", "show"));
+		Assert.Contains("KickAction: Ready", Session.Continue("gui RENON", "show"));
+		Assert.Contains("no target KickAction", Session.Continue("gui COLOFF", "click KickAction"));
 	}
 
 	[Fact]

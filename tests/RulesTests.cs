@@ -49,7 +49,7 @@ public class ChampionshipRulesTests {
 	}
 
 	[Fact]
-	public void LosingTheGroupEliminatesBehindTheGroupWinner() {
+	public void TheGroupRunnerUpMeetsTheWinnerAndTheLastIsEliminated() {
 		ChampionshipInfo c = New(5);
 		Play(c, false, false, false);
 		Assert.Equal(Phase.Quarter, c.phase);
@@ -57,6 +57,17 @@ public class ChampionshipRulesTests {
 		Assert.Equal(0, c.groupScores[0]);
 		Assert.Contains(c.groupWinner, c.groupMembers.Skip(1));
 		Assert.DoesNotContain(c.playerNation, c.quarter);
+
+		c = New(5);
+		c.groupName = "C";
+		c.groupScores = new[] { 3, 9, 3, 3 };
+		c.currentRound = 3;
+		Play(c, true);
+		Assert.False(c.eliminated);
+		Assert.Equal(7, c.playerLadderPos);
+		Assert.Same(c.playerNation, c.quarter[7]);
+		Assert.Same(c.groupMembers[1], c.quarter[6]);
+		Assert.Same(c.groupMembers[1], c.currentOpponent);
 	}
 
 	[Fact]

@@ -14,12 +14,14 @@ public class ShopTests {
 	public void BuyingControlPaysPaintsTheNextNodeAndRaisesTheLevel() {
 		string shown = Session.Run("ShopScene", "wait 1.5", "click Control", "show");
 		Assert.Contains("goldTM: 1000", shown);
+		Assert.Contains("TextMesh: Upgrade", shown);
 		Assert.Contains("descriptionText: Slows the shot meter", shown);
 		Assert.Contains("costTM: Cost: 1000 G", shown);
 		Assert.Equal("SolidRed", Paint("Upgrade 0"));
 		shown = Session.Continue("click upgradeButton", "show");
 		Assert.Contains("goldTM: 0", shown);
 		Assert.Contains("costTM: Cost: 1500 G", shown);
+		Assert.DoesNotContain("TextMesh: Upgrade", shown);
 		Assert.Equal(1, Global.player.upgradeControlLevel);
 		Assert.Equal("SolidGreen", Paint("Upgrade 0"));
 		Assert.Equal("SolidRed", Paint("Upgrade 1"));
@@ -98,7 +100,7 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void TransactionSuccesfulGivesStatusThreeForBothItemsOrItemTwoAndSavesIt() {
+	public void TransactionSuccesfulGivesStatusThreeForBothItemsOrItemTwoAndTwoForItemOneAlone() {
 		Session.Run("CashShopScene", "wait 1.5");
 		Session.Named("CashShopController").SendMessage("TransactionSuccesful", "0");
 		Assert.Equal(1, Global.cashStatus);
@@ -110,5 +112,16 @@ public class ShopTests {
 		Session.Run("CashShopScene", "wait 1.5");
 		Session.Named("CashShopController").SendMessage("TransactionSuccesful", "2");
 		Assert.Equal(3, PlayerPrefs.GetInt("CashShopStatus"));
+
+		Session.Fresh();
+		AdBinding.adsEnabled = true;
+		Session.Run("CashShopScene", "wait 1.5");
+		Session.Named("CashShopController").SendMessage("TransactionSuccesful", "1");
+		string shown = Session.Continue("show");
+		Assert.Equal(2, Global.cashStatus);
+		Assert.Contains("TextMesh: No ads", shown);
+		Assert.DoesNotContain("TextMesh: Premium", shown);
+		Assert.DoesNotContain("TextMesh: Everything", shown);
+		Assert.True(AdBinding.adsEnabled);
 	}
 }
