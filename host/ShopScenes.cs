@@ -15,8 +15,7 @@ public static partial class Scenes {
 		GameObject buy = Box("upgradeButton", null, 2, -1, 0, 1);
 		dc.upgradeButton = buy.AddComponent<UpgradeButton>();
 		dc.upgradeButton.descControl = dc;
-		TextMesh buyText = Text("TextMesh", buy.transform, 0, 0, -0.1f, "Upgrade");
-		buy.renderer.enabled = buy.collider.enabled = buyText.renderer.enabled = false;
+		Text("TextMesh", buy.transform, 0, 0, -0.1f, "Upgrade");
 		TextMesh goldTM = Text("goldTM", null, 3, 3, 0, "");
 		TextMesh costTM = Text("costTM", null, 2, -2, 0, "");
 		string[] names = { "Control", "Spin" };

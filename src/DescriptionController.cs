@@ -1,7 +1,7 @@
 /*
  * The shop's description panel. Clicking an upgrade calls NewDesc, which stores the upgrade, shows
  * its text and shows the buy button only if CanUpgrade holds. UpgradeCurrent buys one level and
- * checks the button again.
+ * checks the button again, hiding it while nothing is chosen.
  */
 using UnityEngine;
 
@@ -38,6 +38,6 @@ public class DescriptionController : MonoBehaviour {
         if (selectedUpgrade)
             selectedUpgrade.Upgrade();
 
-        upgradeButton.Toggle(selectedUpgrade.CanUpgrade());
+        upgradeButton.Toggle(selectedUpgrade && selectedUpgrade.CanUpgrade());
     }
 }

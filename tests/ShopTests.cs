@@ -11,8 +11,11 @@ public class ShopTests {
 	}
 
 	[Fact]
-	public void BuyingControlPaysPaintsTheNextNodeAndRaisesTheLevel() {
-		string shown = Session.Run("ShopScene", "wait 1.5", "click Control", "show");
+	public void BuyingBeforeAChoiceHidesTheButtonAndBuyingControlPaysPaintsTheNextNodeAndRaisesTheLevel() {
+		string shown = Session.Run("ShopScene", "wait 1.5", "click upgradeButton", "show");
+		Assert.DoesNotContain("TextMesh: Upgrade", shown);
+		Assert.Contains("goldTM: 1000", shown);
+		shown = Session.Continue("click Control", "show");
 		Assert.Contains("goldTM: 1000", shown);
 		Assert.Contains("TextMesh: Upgrade", shown);
 		Assert.Contains("descriptionText: Slows the shot meter", shown);
