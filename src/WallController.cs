@@ -35,9 +35,9 @@ public class WallController : MonoBehaviour {
 		this.members = new WallMember[num];
 		this.currentMemberNum = num;
 		
-		float length = memberPrefab.collider.bounds.extents.z;
-		// Starts at minus half the total span so the row is centred, e.g. 3 members with extents
-		// 0.5 and padding 0.4 start at x = -0.9.
+		float length = memberPrefab.collider.bounds.size.z;
+		// Starts at minus half the total span so the row is centred, e.g. 3 members one unit wide
+		// with padding 0.4 start at x = -1.4.
 		Vector3 stay = new Vector3(-(this.currentMemberNum - 1) * (length + this.padding) / 2, 0.0f, 0.0f);
 		
 		for(int i = 0; i < num; i++){

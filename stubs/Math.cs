@@ -159,6 +159,7 @@ public struct Bounds {
 
 	public Bounds(Vector3 center, Vector3 size) { this.center = center; this.extents = size / 2; }
 
+	public Vector3 size { get { return extents * 2; } }
 	public Vector3 min { get { return center - extents; } }
 	public Vector3 max { get { return center + extents; } }
 }

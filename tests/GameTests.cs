@@ -49,7 +49,10 @@ public class GameTests {
 		Vector3 ball = gc.ball.transform.position;
 		Assert.InRange(ball.x, -8f, 8f);
 		Assert.InRange(ball.z, -26f, -18f);
-		Assert.Equal(5, gc.wall.GetComponentsInChildren<WallMember>().Length);
+		WallMember[] members = gc.wall.GetComponentsInChildren<WallMember>();
+		Assert.Equal(5, members.Length);
+		// Members 0.5 wide stand the wall's padding of 0.4 apart.
+		Assert.Equal(0.9f, members[1].transform.localPosition.x - members[0].transform.localPosition.x, 3);
 	}
 
 	[Fact]
