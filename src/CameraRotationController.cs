@@ -1,10 +1,10 @@
 /*
  * Lets the player orbit the camera by dragging the mouse on this object's collider, and moves the
  * camera with a shot. Awake records the starting anchor position and camera local position, and
- * derives targets one and three units further along z. MoveOnShot tweens to those targets over
- * distance/4 seconds, using the distance set by ChangeAnchorPos. Reset returns to the starting
- * points at once or over one second, and dragging turns both the anchor and this object from the
- * mouse offset taken on press.
+ * derives targets one and three units further along z; ChangeAnchorPos moves the anchor's start
+ * and target together. MoveOnShot tweens to those targets over distance/4 seconds, using the
+ * distance set by ChangeAnchorPos. Reset returns to the starting points at once or over one
+ * second, and dragging turns both the anchor and this object from the mouse offset taken on press.
  */
 using UnityEngine;
 
@@ -77,12 +77,14 @@ public class CameraRotationController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The position also becomes the target for Reset, and the distance sets MoveOnShot's duration:
-	/// 20 gives 5 seconds.
+	/// The position also becomes the target for Reset, one unit ahead of it the anchor's target for
+	/// MoveOnShot, and the distance sets MoveOnShot's duration: 20 gives 5 seconds.
 	/// </summary>
 	public void ChangeAnchorPos(Vector3 newPos, float distanceFromGoal) {
 		initialAnchorPos = newPos;
 		anchor.position = newPos;
+		shotAnchorPos = newPos;
+		shotAnchorPos.z +=1;
 		distance = distanceFromGoal;
 	}
 

@@ -115,6 +115,7 @@ public class GameTests {
 		GameController gc = Load(type);
 		gc.keeper.gotHitByBall = keeperTouched;
 		Vector3 spot = gc.ball.transform.position;
+		Vector3 view = gc.camController.anchor.position;
 		if (type == Type.FreeKick)
 			dx = (int)System.Math.Round(2 * Mathf.Rad2Deg * System.Math.Atan2(-spot.x, -spot.z));
 		Session.Continue("drag dirIndicator " + dx + " " + dy);
@@ -124,8 +125,12 @@ public class GameTests {
 		Assert.Equal(2, splash.transform.localPosition.z);
 		if (stat == "stats0: 1")
 			Assert.InRange(gc.keeper.transform.position.x, 1.5f, 2.4f);
-		if (type == Type.FreeKick)
+		if (type == Type.FreeKick) {
 			Assert.True(gc.ball.transform.position.z < spot.z);
+			// The view follows the shot from the free kick's own spot, one unit on at most.
+			Assert.InRange(gc.camController.anchor.position.z - view.z, 0.1f, 1f);
+			Assert.Equal(view.x, gc.camController.anchor.position.x, 3);
+		}
 
 		Assert.Contains("ReplayAction: Replay", Session.Continue("wait 3", "click ResetAction", "show"));
 		Assert.Equal(spot, gc.ball.transform.position);
