@@ -229,6 +229,9 @@ public class ChampionshipInfo {
         }
         
         PlayerPrefs.SetString("CurrentNations", nationString);
+        PlayerPrefs.SetInt("CurrentRound", this.currentRound);
+        PlayerPrefs.SetInt("RoundsWon", this.roundsWon);
+        PlayerPrefs.SetString("GroupName", this.groupName);
         
         PlayerPrefs.SetInt("CurrentScorePlayer", (int)this.currentScores.x);
         PlayerPrefs.SetInt("CurrentScoreOpponent", (int)this.currentScores.y);
@@ -308,6 +311,9 @@ public class ChampionshipInfo {
                 break;
             }
             
+            this.currentRound = PlayerPrefs.GetInt("CurrentRound");
+            this.roundsWon = PlayerPrefs.GetInt("RoundsWon");
+            this.groupName = PlayerPrefs.GetString("GroupName");
             this.currentScores = new Vector2(PlayerPrefs.GetInt("CurrentScorePlayer"),
             			PlayerPrefs.GetInt("CurrentScoreOpponent"));
             

@@ -84,7 +84,7 @@ public class ChampionshipRulesTests {
 	[Fact]
 	public void SaveThenLoadGivesBackTheSameChampionshipInEachPhase() {
 		ChampionshipInfo c = New(2);
-		bool[][] steps = { new[] { true }, new[] { true, true }, new[] { true, true, true }, new[] { true, true, true } };
+		bool[][] steps = { new[] { true }, new[] { true, true, true }, new[] { false, true, true }, new[] { true, true, true } };
 		foreach (bool[] step in steps) {
 			Play(c, step);
 			c.Save();
@@ -94,10 +94,12 @@ public class ChampionshipRulesTests {
 			Assert.Equal(c.playerLadderPos, loaded.playerLadderPos);
 			Assert.Same(c.playerNation, loaded.playerNation);
 			Assert.Same(c.currentOpponent, loaded.currentOpponent);
+			Assert.Equal(c.groupName, loaded.groupName);
+			Assert.Equal(c.currentRound, loaded.currentRound);
+			Assert.Equal(c.roundsWon, loaded.roundsWon);
 			if (c.phase == Phase.GroupStage) {
 				Assert.Equal(c.groupMembers, loaded.groupMembers);
 				Assert.Equal(c.groupScores, loaded.groupScores);
-				Assert.Equal(c.currentRound, loaded.currentRound);
 			} else {
 				Assert.Equal(c.quarter, loaded.quarter);
 			}
