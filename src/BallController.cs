@@ -21,8 +21,10 @@ public class BallController : MonoBehaviour {
 	private float distanceTravelled;
 	// Use this for initialization
 	void Start () {
-		if (!settings)
+		if (!settings) {
 			enabled = false;
+			return;
+		}
 		// The start position is kept for BallReset() and HasMovedForward().
 		initialPosition = transform.position;
 		initialScale = transform.localScale;

@@ -461,7 +461,7 @@ public class ChampionshipInfo {
     public void BuildFinalLadder() {
         this.playerLadderPos /= 2;
         // Final slots 0 and 1 take winners of semi pairs 0-1 and 2-3.
-        final[this.playerLadderPos] = playerNation;
+        final[this.playerLadderPos] = eliminated ? currentOpponent : playerNation;
         
         if(playerLadderPos == 0) {
             final[1] = UnityEngine.Random.Range(0, 2) == 0 ? semi[2] : semi[3];

@@ -110,8 +110,8 @@ public class ShopUpgrade : MonoBehaviour {
 
     void RefreshPrice()
     {
-        // The price shows below level 10 and is hidden from 10 on.
-        if (currentLevel < 10)
+        // The price shows until the last node is bought and is hidden once the track is full.
+        if (currentLevel < nodeNum)
         {
             costTM.text = "Cost: " + nextUpgradeCost + " G";
             costTM.renderer.enabled = true;
