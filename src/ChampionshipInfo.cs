@@ -176,6 +176,9 @@ public class ChampionshipInfo {
         PlayerPrefs.SetInt("PlayerLadderPos", this.playerLadderPos);
         // Nation numbers are stored, not objects, so Load maps them back through Global.nations.
         PlayerPrefs.SetInt("PlayerNation", this.playerNation.num);
+        PlayerPrefs.SetInt("CurrentRound", this.currentRound);
+        PlayerPrefs.SetInt("RoundsWon", this.roundsWon);
+        PlayerPrefs.SetString("GroupName", this.groupName);
         string nationString = "";
         string groupString = "";
         
@@ -189,7 +192,6 @@ public class ChampionshipInfo {
             }
             
             PlayerPrefs.SetString("SavedGroupScores", groupString);
-            PlayerPrefs.SetInt("CurrentRound", this.currentRound);
             break;
             
         case ChampionshipPhase.Quarter:
@@ -199,7 +201,6 @@ public class ChampionshipInfo {
             }
             
             PlayerPrefs.SetString("SavedGroupScores", groupString);
-            PlayerPrefs.SetInt("CurrentRound", this.currentRound);
             
             foreach(var n in this.quarter) {
                 // Quarter data follows the four group members, which Load reads at offset 4.
@@ -229,9 +230,6 @@ public class ChampionshipInfo {
         }
         
         PlayerPrefs.SetString("CurrentNations", nationString);
-        PlayerPrefs.SetInt("CurrentRound", this.currentRound);
-        PlayerPrefs.SetInt("RoundsWon", this.roundsWon);
-        PlayerPrefs.SetString("GroupName", this.groupName);
         
         PlayerPrefs.SetInt("CurrentScorePlayer", (int)this.currentScores.x);
         PlayerPrefs.SetInt("CurrentScoreOpponent", (int)this.currentScores.y);
@@ -244,6 +242,9 @@ public class ChampionshipInfo {
             this.phase = (ChampionshipPhase)PlayerPrefs.GetInt("CurrentPhase");
             this.playerLadderPos = PlayerPrefs.GetInt("PlayerLadderPos");
             Global.player.currentNation = this.playerNation = Global.nations[PlayerPrefs.GetInt("PlayerNation")];
+            this.currentRound = PlayerPrefs.GetInt("CurrentRound");
+            this.roundsWon = PlayerPrefs.GetInt("RoundsWon");
+            this.groupName = PlayerPrefs.GetString("GroupName");
 
             string[] savedNations = PlayerPrefs.GetString("CurrentNations").Split('a');
             // Skips the empty entry after the trailing 'a'.
@@ -262,7 +263,6 @@ public class ChampionshipInfo {
                     this.groupScores[i] = int.Parse(scores[i]);
                     this.currentNations.Remove(this.groupMembers[i]);
                 }
-                this.currentRound = PlayerPrefs.GetInt("CurrentRound");
                 this.currentOpponent = this.groupMembers[this.currentRound];
                 break;
                 
@@ -311,9 +311,6 @@ public class ChampionshipInfo {
                 break;
             }
             
-            this.currentRound = PlayerPrefs.GetInt("CurrentRound");
-            this.roundsWon = PlayerPrefs.GetInt("RoundsWon");
-            this.groupName = PlayerPrefs.GetString("GroupName");
             this.currentScores = new Vector2(PlayerPrefs.GetInt("CurrentScorePlayer"),
             			PlayerPrefs.GetInt("CurrentScoreOpponent"));
             
