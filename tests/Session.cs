@@ -12,7 +12,7 @@ using Xunit;
 public static class Session {
 	static readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 	static readonly string[] keys = { "IsChampSaved", "CurrentPhase", "PlayerLadderPos", "PlayerNation", "CurrentNations",
-		"SavedGroupScores", "CurrentRound", "CurrentScorePlayer", "CurrentScoreOpponent", "PlayerMoney", "PlayerControl",
+		"SavedGroupScores", "CurrentRound", "RoundsWon", "GroupName", "CurrentScorePlayer", "CurrentScoreOpponent", "PlayerMoney", "PlayerControl",
 		"PlayerSpin", "CashShopStatus" };
 
 	static Session() {
