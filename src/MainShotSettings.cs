@@ -185,7 +185,7 @@ public class MainShotSettings : MonoBehaviour {
 		
 		// Degrees to radians; the shadow shrinks by cos(pitch), e.g. 0.94 at the default -20
 		// degrees.
-		float shadowSize = Mathf.Cos(-0.017453292f*rotation.x);
+		float shadowSize = Mathf.Cos(-Mathf.Deg2Rad*rotation.x);
 		
 		shadowLine.transform.localScale = new Vector3(
 			shadowSize,
