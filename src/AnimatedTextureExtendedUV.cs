@@ -36,7 +36,7 @@ public class AnimatedTextureExtendedUV : MonoBehaviour {
 				// split into horizontal and vertical index
 				var uIndex = index % colCount;
 				// Cells run left to right, then down rows.
-				var vIndex = (int)(index / colCount);
+				var vIndex = index / colCount;
 				// build offset
 				// v coordinate is the bottom of the image in opengl so we need to invert.
 				float offsetX = (uIndex +colNumber) * size.x; 

@@ -23,12 +23,12 @@ public class GameUIButton : MonoBehaviour {
 
 	public void SetEnabled(bool e){
 		// Disabling the collider stops clicks as well as hiding the text.
-		base.collider.enabled = e;
+		collider.enabled = e;
 		textMesh.renderer.enabled = e;
 	}
 
 	public void EnableWithText(string t) {
-		base.collider.enabled = true;
+		collider.enabled = true;
 		textMesh.text = t;
 		textMesh.renderer.enabled = true;
 	}
