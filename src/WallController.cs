@@ -38,17 +38,17 @@ public class WallController : MonoBehaviour {
 		float length = memberPrefab.collider.bounds.size.z;
 		// Starts at minus half the total span so the row is centred, e.g. 3 members one unit wide
 		// with padding 0.4 start at x = -1.4.
-		Vector3 stay = new Vector3(-(this.currentMemberNum - 1) * (length + this.padding) / 2, 0.0f, 0.0f);
+		Vector3 memberPos = new Vector3(-(this.currentMemberNum - 1) * (length + this.padding) / 2, 0.0f, 0.0f);
 		
 		for(int i = 0; i < num; i++){
 			var m = Instantiate(memberPrefab) as WallMember;
 			m.transform.parent = this.transform;
 				
 			m.name = "WallMember " + i;
-			m.transform.localPosition = stay;
+			m.transform.localPosition = memberPos;
 				
 			members[i] = m;
-			stay.x += length + this.padding;
+			memberPos.x += length + this.padding;
 		}
 	}
 }
